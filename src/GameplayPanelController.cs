@@ -1,0 +1,37 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class GameplayPanelController : MonoBehaviour
+{
+    public Text heartCountText;
+    public Text heartLevelCount;
+    public GameObject heartsLevelPanel;
+
+    /// <summary>
+    /// Levels 1 to 3 show the level heart counter; level 4 hides it, and any other value leaves it
+    /// as it was.
+    /// </summary>
+    public void NewGame(int level)
+    {
+        switch (level)
+        {
+            case 1:
+            case 2:
+            case 3:
+                heartsLevelPanel.SetActive(true);
+                break;
+            case 4:
+                heartsLevelPanel.SetActive(false);
+                break;
+        }
+    }
+
+    /// <summary>
+    /// Writes both heart counters; the level counter stays set even while its panel is hidden.
+    /// </summary>
+    public void UpdateHeartCount(int count, int countLevel)
+    {
+        heartCountText.text = count.ToString();
+        heartLevelCount.text = countLevel.ToString();
+    }
+}
