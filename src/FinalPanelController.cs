@@ -12,6 +12,7 @@ public class FinalPanelController : MonoBehaviour
     {
         // Command 4 makes the overlay reopen the title panel with the current silver count.
         int transitionCommand = 4;
+        GetComponent<Animator>().Play("Disappear to");
 
 		transitionPanel.GetComponent<TransitionPanelController>().transitionCommand = transitionCommand;
 		transitionPanel.SetActive(true);

@@ -5,7 +5,11 @@ public class InputController : MonoBehaviour {
     public Button pauseButton;
 	
 	public void GameUpdate () {
-        TouchInput();
+        // A touch is also reported as a mouse click, so a frame with touches skips MouseInput.
+        if(Input.touchCount > 0)
+            TouchInput();
+        else
+            MouseInput();
     }
 
     /// <summary>

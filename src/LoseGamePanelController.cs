@@ -147,6 +147,7 @@ public class LoseGamePanelController : MonoBehaviour
     public void CloseShop()
     {
         stopRespawnTime = false;
+        shopPanel.SetActive(false);
     }
 
     public void HealBirds()
