@@ -16,8 +16,7 @@ public abstract class GameTest
     protected GameTest()
     {
         PlayerPrefs.path = Path.Combine(Path.GetTempPath(), "prefs-" + Guid.NewGuid() + ".json");
-        host = new Host();
-        UnityEngine.Random.InitState(3);
+        Restart();
     }
 
     // Each command must be taken: only "show" answers.
@@ -27,6 +26,7 @@ public abstract class GameTest
             Assert.Equal("", host.Do(line));
     }
 
+    // A new start of the program, with the data it saved before (or the given data).
     protected void Restart(string savedData = null)
     {
         if (savedData != null)
