@@ -73,7 +73,7 @@ public class LevelController : MonoBehaviour {
 	public void GameUpdate () {
 		for (int a = 0; a < backgroundItems.Length; a++) {
 			if (backgroundItemsPoolLeft [a, currentBackgroundItemLeft [a]].transform.position.x <= -50f) {
-				Vector2 backgroundItemPosition = backgroundItemsPoolLeft [a, currentBackgroundItemRight [a]].transform.position;
+				Vector2 backgroundItemPosition = backgroundItemsPoolLeft [a, currentBackgroundItemLeft [a]].transform.position;
 				backgroundItemPosition.x += backgroundItemXRepositionLeft;
 				// Wraps back to 0 after the last index, so the pool is reused in a cycle.
 				currentBackgroundItemLeft[a]++;

@@ -136,7 +136,7 @@ public class ObstacleController : MonoBehaviour
 		// Repeats until it draws an obstacle whose level is at most currentGameLevel; if no pooled
 		// obstacle qualifies, this never ends.
 		do{
-			nextObstacleLeft = Random.Range( 0, totalObstacles - 1);
+			nextObstacleLeft = Random.Range( 0, totalObstacles );
 		}while( obstaclesLeft[nextObstacleLeft].GetComponent<ObstacleItemController>().GetLevel() > MainController.instance.currentGameLevel );
 			
 		//Obstacles pool
@@ -152,7 +152,7 @@ public class ObstacleController : MonoBehaviour
 		lastObstacleRight = -1;
 
 		do{
-			nextObstacleRight = Random.Range( 0, totalObstacles - 1);
+			nextObstacleRight = Random.Range( 0, totalObstacles );
 		}while( obstaclesRight[ nextObstacleRight ].GetComponent<ObstacleItemController>().GetLevel() > MainController.instance.currentGameLevel );
 
 		//Move hearts to position
@@ -206,7 +206,7 @@ public class ObstacleController : MonoBehaviour
 			do{ //Not the current or last one and within the game level
 			// Needs at least one allowed obstacle other than current and last, or the loop never
 			// ends.
-			nextObstacleLeft = Random.Range( 0, totalObstacles - 1);
+			nextObstacleLeft = Random.Range( 0, totalObstacles );
 			}while( (nextObstacleLeft == currentObstacleLeft || nextObstacleLeft == lastObstacleLeft || obstaclesLeft[ nextObstacleLeft ].
 				GetComponent<ObstacleItemController>().GetLevel() > MainController.instance.currentGameLevel ) );
 
@@ -240,7 +240,7 @@ public class ObstacleController : MonoBehaviour
 
 			// Calculate next obstacle spawn
 			do{ //Not the current or last one and within the game level
-			nextObstacleRight = Random.Range( 0, totalObstacles - 1);
+			nextObstacleRight = Random.Range( 0, totalObstacles );
 			}while( (nextObstacleRight == currentObstacleRight || nextObstacleRight == lastObstacleRight || obstaclesRight[ nextObstacleRight ].
 				GetComponent<ObstacleItemController>().GetLevel() > MainController.instance.currentGameLevel ) );
 
@@ -381,7 +381,7 @@ public class ObstacleController : MonoBehaviour
 
 		int totalChild = obstacleUp.childCount;
 		// A draw of -1 matches no index, so every child is hidden.
-		int random = Random.Range( -1, totalChild - 1 );
+		int random = Random.Range( -1, totalChild );
 
 		for (int z = 0; z < totalChild; z++) 
 		{
@@ -396,7 +396,7 @@ public class ObstacleController : MonoBehaviour
 		}
 
 		totalChild = obstacleDown.childCount;
-		random = Random.Range( -1, totalChild - 1 );
+		random = Random.Range( -1, totalChild );
 
 		for (int z = 0; z < totalChild; z++) 
 		{

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -45,6 +46,24 @@ public class RuleTests : GameTest
         Collect(2);
         Assert.Equal(Constants.GAME_STATE_PLAY, host.main.state);
         Assert.Equal("2", Gameplay.heartCountText.text);
+        // Every pooled obstacle of a side comes into play, and each piece under Up shows at times.
+        var left = new HashSet<GameObject>();
+        var pieces = new HashSet<string>();
+        for (int i = 0; i < 180; i++)
+        {
+            Do("wait 0.5");
+            foreach (ObstacleItemController o in Object.FindObjectsOfType<ObstacleItemController>())
+            {
+                if (o.transform.position.y > -50f && o.transform.position.x < 0f)
+                {
+                    Transform up = o.transform.Find("Up");
+                    left.Add(o.gameObject);
+                    pieces.UnionWith(Enumerable.Range(0, up.childCount).Where(c => up.GetChild(c).gameObject.activeSelf).Select(c => up.GetChild(c).gameObject.name));
+                }
+            }
+        }
+        Assert.Equal(10, left.Count);
+        Assert.Equal(3, pieces.Count);
     }
 
     [Fact]
