@@ -1,4 +1,3 @@
-using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -13,14 +12,19 @@ public class RuleTests : GameTest
         return bird.GetComponent<Rigidbody2D>().velocity.y;
     }
 
-    // Every obstacle that comes into play during a run, with the height of its Up part.
-    (string level, float up)[] Spawned(float seconds)
+    // Every obstacle that comes into play during a run, with the height of its Up part and the
+    // pieces shown under it.
+    (GameObject obstacle, string level, float up, string[] pieces)[] Spawned(float seconds)
     {
         return Enumerable.Range(0, (int)(seconds / 0.5f)).SelectMany(i =>
         {
             Do("wait 0.5");
-            return Object.FindObjectsOfType<ObstacleItemController>().Where(o => o.transform.position.y > -50f)
-                .Select(o => (o.level, o.transform.Find("Up").localPosition.y)).ToArray();
+            return Object.FindObjectsOfType<ObstacleItemController>().Where(o => o.transform.position.y > -50f).Select(o =>
+            {
+                Transform up = o.transform.Find("Up");
+                return (o.gameObject, o.level, up.localPosition.y, Enumerable.Range(0, up.childCount).Select(up.GetChild)
+                    .Where(c => c.gameObject.activeSelf).Select(c => c.gameObject.name).ToArray());
+            }).ToArray();
         }).ToArray();
     }
 
@@ -30,7 +34,7 @@ public class RuleTests : GameTest
         NewGame("easy");
         var easy = Spawned(30f);
         Assert.True(easy.Length > 10);
-        Assert.All(easy, o => Assert.Equal(("easy", 1.5f), o));
+        Assert.All(easy, o => Assert.Equal(("easy", 1.5f), (o.level, o.up)));
         Restart();
         NewGame("hard");
         var hard = Spawned(30f);
@@ -47,23 +51,10 @@ public class RuleTests : GameTest
         Assert.Equal(Constants.GAME_STATE_PLAY, host.main.state);
         Assert.Equal("2", Gameplay.heartCountText.text);
         // Every pooled obstacle of a side comes into play, and each piece under Up shows at times.
-        var left = new HashSet<GameObject>();
-        var pieces = new HashSet<string>();
-        for (int i = 0; i < 180; i++)
-        {
-            Do("wait 0.5");
-            foreach (ObstacleItemController o in Object.FindObjectsOfType<ObstacleItemController>())
-            {
-                if (o.transform.position.y > -50f && o.transform.position.x < 0f)
-                {
-                    Transform up = o.transform.Find("Up");
-                    left.Add(o.gameObject);
-                    pieces.UnionWith(Enumerable.Range(0, up.childCount).Where(c => up.GetChild(c).gameObject.activeSelf).Select(c => up.GetChild(c).gameObject.name));
-                }
-            }
-        }
-        Assert.Equal(10, left.Count);
-        Assert.Equal(3, pieces.Count);
+        // Placed obstacles never go back to the pool here, so they stay on their side.
+        var left = Spawned(90f).Where(o => o.obstacle.transform.position.x < 0f).ToArray();
+        Assert.Equal(10, left.Select(o => o.obstacle).Distinct().Count());
+        Assert.Equal(3, left.SelectMany(o => o.pieces).Distinct().Count());
     }
 
     [Fact]
