@@ -21,11 +21,11 @@ public class ConfigPanelController : MonoBehaviour
 		switch( command )
 		{
 			case "back":			
-				transitionCommand = (int)TransitionCommand.CONFIG_BACK;
+				transitionCommand = Constants.TRANSITION_COMMAND_BACK_INIT_PANEL;
 				config.Play("Disappear to");			
 				break;
 			case "credits":			
-				transitionCommand = (int)TransitionCommand.CONFIG_CREDITS;
+				transitionCommand = Constants.TRANSITION_COMMAND_CREDITS;
 				config.Play("Disappear to");			
 				break;
 		}

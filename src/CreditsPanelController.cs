@@ -17,12 +17,12 @@ public class CreditsPanelController : MonoBehaviour
         switch (command)
         {
 			case "back":
-                transitionCommand = 6;
+                transitionCommand = Constants.TRANSITION_COMMAND_CONFIG;
                 animator.Play("Disappear to");
                 break;
 		}
 
-		// Command 6 makes the overlay open the config panel; any other command stays -1, and the
+		// TRANSITION_COMMAND_CONFIG makes the overlay open the config panel; any other command stays -1, and the
 		// overlay then opens nothing.
 		transitionPanel.GetComponent<TransitionPanelController>().transitionCommand = transitionCommand;
 		transitionPanel.SetActive(true);

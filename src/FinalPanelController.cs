@@ -10,11 +10,10 @@ public class FinalPanelController : MonoBehaviour
 
     public void DisappearTo()
     {
-        // Command 4 makes the overlay reopen the title panel with the current silver count.
-        int transitionCommand = 4;
         GetComponent<Animator>().Play("Disappear to");
 
-		transitionPanel.GetComponent<TransitionPanelController>().transitionCommand = transitionCommand;
+		// The overlay reopens the title panel with the current silver count.
+		transitionPanel.GetComponent<TransitionPanelController>().transitionCommand = Constants.TRANSITION_COMMAND_BACK_INIT_PANEL;
 		transitionPanel.SetActive(true);
 		transitionPanel.GetComponent<Animator>().Play("Expand");
     }

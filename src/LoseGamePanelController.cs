@@ -44,7 +44,7 @@ public class LoseGamePanelController : MonoBehaviour
         {
             case "back":
                 MainController.instance.SaveDataWithLeaderBoards();
-                transitionCommand = 4;
+                transitionCommand = Constants.TRANSITION_COMMAND_BACK_INIT_PANEL;
                 if (respawnSlider.value > 0)
                 {
                     animator.Play("Disappear heal to");
@@ -63,16 +63,16 @@ public class LoseGamePanelController : MonoBehaviour
                 switch (MainController.instance.currentGameLevel)
                 {
                     case 1:
-                        transitionCommand = 0;
+                        transitionCommand = Constants.TRANSITION_COMMAND_NEW_GAME_EASY;
                         break;
                     case 2:
-                        transitionCommand = 1;
+                        transitionCommand = Constants.TRANSITION_COMMAND_NEW_GAME_NORMAL;
                         break;
                     case 3:
-                        transitionCommand = 2;
+                        transitionCommand = Constants.TRANSITION_COMMAND_NEW_GAME_HARD;
                         break;
                     case 4:
-                        transitionCommand = 3;
+                        transitionCommand = Constants.TRANSITION_COMMAND_NEW_GAME_ENDLESS;
                         break;
                 }
                 if (respawnSlider.value > 0)
@@ -90,7 +90,7 @@ public class LoseGamePanelController : MonoBehaviour
                 break;
 			case "heal birds":
 				respawnButton.enabled = true;
-				transitionCommand = 5;
+				transitionCommand = Constants.TRANSITION_COMMAND_HEAL_BIRDS;
 				animator.Play("Disappear heal to");
                 birdDeadLeft.GetComponent<Animator>().Play("Disappear fly");
                 birdDeadRight.GetComponent<Animator>().Play("Disappear fly");

@@ -18,23 +18,23 @@ public class TitlePanelController : MonoBehaviour
 		switch (command)
 		{
 			case "easy game":
-				transitionCommand = 0;
+				transitionCommand = Constants.TRANSITION_COMMAND_NEW_GAME_EASY;
 				animator.Play("Play level with title disappear to");
 				break;
 			case "normal game":
-				transitionCommand = 1;
+				transitionCommand = Constants.TRANSITION_COMMAND_NEW_GAME_NORMAL;
 				animator.Play("Play level with title disappear to");
 				break;
 			case "hard game":
-				transitionCommand = 2;
+				transitionCommand = Constants.TRANSITION_COMMAND_NEW_GAME_HARD;
 				animator.Play("Play level with title disappear to");
 				break;
 			case "endless game":
-				transitionCommand = 3;
+				transitionCommand = Constants.TRANSITION_COMMAND_NEW_GAME_ENDLESS;
 				animator.Play("Play level with title disappear to");
 				break;
 			case "config":
-				transitionCommand = 6;
+				transitionCommand = Constants.TRANSITION_COMMAND_CONFIG;
 				animator.Play("Title disappear to");
 				break;
 		}

@@ -15,32 +15,32 @@ public class TransitionPanelController : MonoBehaviour
         // Commands 0 to 3 start levels 1 to 4, so command 2 starts level 3.
         switch (transitionCommand)
         {
-            case 0:
+            case Constants.TRANSITION_COMMAND_NEW_GAME_EASY:
                 MainController.instance.NewGame(1);
                 break;
-            case 1:
+            case Constants.TRANSITION_COMMAND_NEW_GAME_NORMAL:
                 MainController.instance.NewGame(2);
                 break;
-            case 2:
+            case Constants.TRANSITION_COMMAND_NEW_GAME_HARD:
                 MainController.instance.NewGame(3);
                 break;
-            case 3:
+            case Constants.TRANSITION_COMMAND_NEW_GAME_ENDLESS:
                 MainController.instance.NewGame(4);
                 break;
-            case 4:
+            case Constants.TRANSITION_COMMAND_BACK_INIT_PANEL:
                 titlePanel.GetComponent<TitlePanelController>().UpdateData(MainController.instance.dataSaved.silverCount);
                 titlePanel.SetActive(true);
                 break;
-            case 5:
+            case Constants.TRANSITION_COMMAND_HEAL_BIRDS:
                 MainController.instance.HealBirds();
                 break;
-            case 6:
+            case Constants.TRANSITION_COMMAND_CONFIG:
 				MainController.instance.configPanel.SetActive(true);
                 break;
-            case 7:
+            case Constants.TRANSITION_COMMAND_CREDITS:
                 MainController.instance.creditsPanel.SetActive(true);
                 break;
-            case 8:
+            case Constants.TRANSITION_COMMAND_FINAL:
                 MainController.instance.finalPanel.SetActive(true);
                 break;
         }
