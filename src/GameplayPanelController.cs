@@ -15,12 +15,12 @@ public class GameplayPanelController : MonoBehaviour
     {
         switch (level)
         {
-            case 1:
-            case 2:
-            case 3:
+            case Constants.GAME_LEVEL_EASY:
+            case Constants.GAME_LEVEL_NORMAL:
+            case Constants.GAME_LEVEL_HARD:
                 heartsLevelPanel.SetActive(true);
                 break;
-            case 4:
+            case Constants.GAME_LEVEL_ENDLESS:
                 heartsLevelPanel.SetActive(false);
                 break;
         }

@@ -62,16 +62,16 @@ public class LoseGamePanelController : MonoBehaviour
                 MainController.instance.SaveDataWithLeaderBoards();
                 switch (MainController.instance.currentGameLevel)
                 {
-                    case 1:
+                    case Constants.GAME_LEVEL_EASY:
                         transitionCommand = Constants.TRANSITION_COMMAND_NEW_GAME_EASY;
                         break;
-                    case 2:
+                    case Constants.GAME_LEVEL_NORMAL:
                         transitionCommand = Constants.TRANSITION_COMMAND_NEW_GAME_NORMAL;
                         break;
-                    case 3:
+                    case Constants.GAME_LEVEL_HARD:
                         transitionCommand = Constants.TRANSITION_COMMAND_NEW_GAME_HARD;
                         break;
-                    case 4:
+                    case Constants.GAME_LEVEL_ENDLESS:
                         transitionCommand = Constants.TRANSITION_COMMAND_NEW_GAME_ENDLESS;
                         break;
                 }

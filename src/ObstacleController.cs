@@ -329,10 +329,10 @@ public class ObstacleController : MonoBehaviour
 
 		switch( level )
 		{
-			case 1:
+			case Constants.GAME_LEVEL_EASY:
 				obstacleHeight = 1.5f;
 				break;
-			case 3:
+			case Constants.GAME_LEVEL_HARD:
 				obstacleHeight = 1.0f;
 				break;
 			default:

@@ -15,16 +15,16 @@ public class ObstacleItemController : MonoBehaviour
 		switch( level )
 		{
 			case "easy":
-				value = 1;
+				value = Constants.GAME_LEVEL_EASY;
 				break;
 			case "normal":
-				value = 2;
+				value = Constants.GAME_LEVEL_NORMAL;
 				break;
 			case "hard":
-				value = 3;
+				value = Constants.GAME_LEVEL_HARD;
 				break;
 			case "endless":
-				value = 4;
+				value = Constants.GAME_LEVEL_ENDLESS;
 				break;
 		}
 

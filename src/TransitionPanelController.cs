@@ -12,20 +12,19 @@ public class TransitionPanelController : MonoBehaviour
 
     public void CallTransitionCommand()
     {
-        // Commands 0 to 3 start levels 1 to 4, so command 2 starts level 3.
         switch (transitionCommand)
         {
             case Constants.TRANSITION_COMMAND_NEW_GAME_EASY:
-                MainController.instance.NewGame(1);
+                MainController.instance.NewGame(Constants.GAME_LEVEL_EASY);
                 break;
             case Constants.TRANSITION_COMMAND_NEW_GAME_NORMAL:
-                MainController.instance.NewGame(2);
+                MainController.instance.NewGame(Constants.GAME_LEVEL_NORMAL);
                 break;
             case Constants.TRANSITION_COMMAND_NEW_GAME_HARD:
-                MainController.instance.NewGame(3);
+                MainController.instance.NewGame(Constants.GAME_LEVEL_HARD);
                 break;
             case Constants.TRANSITION_COMMAND_NEW_GAME_ENDLESS:
-                MainController.instance.NewGame(4);
+                MainController.instance.NewGame(Constants.GAME_LEVEL_ENDLESS);
                 break;
             case Constants.TRANSITION_COMMAND_BACK_INIT_PANEL:
                 titlePanel.GetComponent<TitlePanelController>().UpdateData(MainController.instance.dataSaved.silverCount);
