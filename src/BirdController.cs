@@ -63,7 +63,7 @@ public class BirdController : MonoBehaviour {
         rb2d.velocity = Vector2.zero;
         animator.Play("Bird - Damage");
         audioControl.GetComponent<AudioController>().PlayHitSound();
-        GameObject smoke = Instantiate(explosionSmoke,collision.contacts[0].point,Quaternion.identity) as GameObject;
+        GameObject smoke = Instantiate(explosionSmoke,collision.contacts[0].point,Quaternion.identity);
         // rb2d.velocity was zeroed a few lines above, so the smoke is given zero velocity.
         smoke.GetComponent<Rigidbody2D>().velocity = rb2d.velocity;
         Destroy(smoke,0.3f);

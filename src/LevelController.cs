@@ -32,7 +32,7 @@ public class LevelController : MonoBehaviour {
 		backgroundItemsPoolLeft = new GameObject[backgroundItems.Length, backgroundItemsPoolSize];
 		for (int a = 0; a < backgroundItems.Length; a++) {
 			for (int b = 0; b < backgroundItemsPoolSize; b++) {
-				GameObject backgroundItem = GameObject.Instantiate (backgroundItems [a], MainController.instance.objectPoolPosition, Quaternion.identity) as GameObject;
+				GameObject backgroundItem = GameObject.Instantiate (backgroundItems [a], MainController.instance.objectPoolPosition, Quaternion.identity);
 				backgroundItemsPoolLeft [a, b] = backgroundItem;
 			}
 		}
@@ -43,7 +43,7 @@ public class LevelController : MonoBehaviour {
 		backgroundItemsPoolRight = new GameObject[backgroundItems.Length, backgroundItemsPoolSize];
 		for (int a = 0; a < backgroundItems.Length; a++) {
 			for (int b = 0; b < backgroundItemsPoolSize; b++) {
-				GameObject backgroundItem = GameObject.Instantiate (backgroundItems [a], MainController.instance.objectPoolPosition, Quaternion.identity) as GameObject;
+				GameObject backgroundItem = GameObject.Instantiate (backgroundItems [a], MainController.instance.objectPoolPosition, Quaternion.identity);
 				backgroundItemsPoolRight [a, b] = backgroundItem;
 			}
 		}
@@ -137,7 +137,7 @@ public class LevelController : MonoBehaviour {
 		for (int a = 0; a < backgroundItems.Length; a++) {
 			for (int b = 0; b < backgroundItemsPoolSize; b++) {
 				tempSortingOrder = backgroundItemsPoolLeft [a, b].transform.Find ("item").GetComponent <SpriteRenderer> ().sortingOrder;
-				float tempSpeed = MainController.instance.scrollSpeed * ((float)tempSortingOrder) / ((float)maxSortingOrder);
+				float tempSpeed = MainController.instance.scrollSpeed * tempSortingOrder / maxSortingOrder;
 				// Left items move toward negative x and right items toward positive x.
 				backgroundItemsPoolLeft [a, b].GetComponent<Rigidbody2D> ().velocity = new Vector2 (-tempSpeed, 0f);
 			}
@@ -146,7 +146,7 @@ public class LevelController : MonoBehaviour {
 		for (int a = 0; a < backgroundItems.Length; a++) {
 			for (int b = 0; b < backgroundItemsPoolSize; b++) {
 				tempSortingOrder = backgroundItemsPoolRight [a, b].transform.Find ("item").GetComponent <SpriteRenderer> ().sortingOrder;
-				float tempSpeed = MainController.instance.scrollSpeed * ((float)tempSortingOrder) / ((float)maxSortingOrder);
+				float tempSpeed = MainController.instance.scrollSpeed * tempSortingOrder / maxSortingOrder;
 				backgroundItemsPoolRight [a, b].GetComponent<Rigidbody2D> ().velocity = new Vector2 (tempSpeed, 0f);
 			}
 		}

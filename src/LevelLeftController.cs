@@ -35,11 +35,11 @@ public class LevelLeftController : MonoBehaviour {
 		backgroundItemsPool = new GameObject[backgroundItems.Length, backgroundItemsPoolSize];
 		for (int a = 0; a < backgroundItems.Length; a++) {
 			for (int b = 0; b < backgroundItemsPoolSize; b++) {
-				GameObject backgroundItem = GameObject.Instantiate (backgroundItems [a], objectPoolPosition, Quaternion.identity) as GameObject;
+				GameObject backgroundItem = GameObject.Instantiate (backgroundItems [a], objectPoolPosition, Quaternion.identity);
 				tempSortingOrder = backgroundItem.transform.Find ("item").GetComponent <SpriteRenderer> ().sortingOrder;
 				// Speed is proportional to the item's sorting order divided by the highest order
 				// among the prefabs. For example, scrollSpeed 10 with order 2 of max 4 gives 5.
-				float tempSpeed = MainController.instance.scrollSpeed * ((float)tempSortingOrder) / ((float)maxSortingOrder);
+				float tempSpeed = MainController.instance.scrollSpeed * tempSortingOrder / maxSortingOrder;
 				backgroundItem.GetComponent<Rigidbody2D> ().velocity = new Vector2 (-tempSpeed, 0f);
 				backgroundItemsPool [a, b] = backgroundItem;
 			}
