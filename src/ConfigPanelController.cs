@@ -15,18 +15,17 @@ public class ConfigPanelController : MonoBehaviour
 	/// </summary>
 	public void DisappearTo( string command )
 	{
-		//Go to playing
-		Animator config = GetComponent<Animator>();
+		Animator animator = GetComponent<Animator>();
 		int transitionCommand = -1;
 		switch( command )
 		{
 			case "back":			
 				transitionCommand = Constants.TRANSITION_COMMAND_BACK_INIT_PANEL;
-				config.Play("Disappear to");			
+				animator.Play("Disappear to");			
 				break;
 			case "credits":			
 				transitionCommand = Constants.TRANSITION_COMMAND_CREDITS;
-				config.Play("Disappear to");			
+				animator.Play("Disappear to");			
 				break;
 		}
 

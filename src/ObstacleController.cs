@@ -62,10 +62,10 @@ public class ObstacleController : MonoBehaviour
 	public void ComponentStart()
 	{
 		//Pool obstacles
-		int totalObtacleTypes = obstacleTypes.Length;
-		obstaclesLeft = new GameObject[totalObtacleTypes * obstaclesPoolSize];
+		int totalObstacleTypes = obstacleTypes.Length;
+		obstaclesLeft = new GameObject[totalObstacleTypes * obstaclesPoolSize];
 
-		for( int t = 0; t < totalObtacleTypes; t++ )
+		for( int t = 0; t < totalObstacleTypes; t++ )
 		{
 			for( int i = 0; i < obstaclesPoolSize; i++ )
 			{
@@ -78,9 +78,9 @@ public class ObstacleController : MonoBehaviour
 		}
 
 		//Pool obstacles
-		obstaclesRight = new GameObject[totalObtacleTypes * obstaclesPoolSize];
+		obstaclesRight = new GameObject[totalObstacleTypes * obstaclesPoolSize];
 
-		for( int t = 0; t < totalObtacleTypes; t++ )
+		for( int t = 0; t < totalObstacleTypes; t++ )
 		{
 			for( int i = 0; i < obstaclesPoolSize; i++ )
 			{
