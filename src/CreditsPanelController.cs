@@ -22,8 +22,8 @@ public class CreditsPanelController : MonoBehaviour
                 break;
 		}
 
-		// TRANSITION_COMMAND_CONFIG makes the overlay open the config panel; any other command stays -1, and the
-		// overlay then opens nothing.
+		// TRANSITION_COMMAND_CONFIG makes the overlay open the config panel; any other command
+		// stays -1, and the overlay then opens nothing.
 		transitionPanel.GetComponent<TransitionPanelController>().transitionCommand = transitionCommand;
 		transitionPanel.SetActive(true);
 		transitionPanel.GetComponent<Animator>().Play("Expand");
